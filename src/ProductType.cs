@@ -1,0 +1,4 @@
+public enum ProductType {
+	Consumable,
+	NonConsumable
+}

@@ -396,7 +396,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 	public void rateUSButton()
 	{
-        
+		Application.OpenURL("market://details?id=" + Application.identifier);
 	}
 
 	public void hide_all_game_play_buttons()
@@ -681,6 +681,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public void secondaryDailoug(string temp)
 	{
 		secDialoug.SetActive(true);
+		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = temp;
 	}
 
 
@@ -991,7 +992,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		else if (Application.loadedLevelName == "Level9")
 		{
 			PlayerPrefs.SetString("comingFromGp","yes");
-			Application.LoadLevel("Level8"); 
+			Application.LoadLevel("Level10"); 
 		}
 		else if (Application.loadedLevelName == "Level10")
 		{

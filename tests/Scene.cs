@@ -46,7 +46,7 @@ static class Scene
 	public static Gameplay_Script_Handler Gameplay (string level)
 	{
 		Load (level);
-		foreach (string sound in new[] { "Button Sound", "Level Complete Sound", "Level Fail Sound", "Rain", "ThunderStorm", "People Screaming" })
+		foreach (string sound in new[] { "Button Sound", "Level Complete Sound", "Level Fail Sound", "Rain", "ThunderStorm", "People Screaming", "LandSliding", "Dumper Dumping Sound", "Applying Paint Sound", "FireWorks" })
 			Obj (sound).AddComponent<AudioSource> ();
 		Gameplay_Script_Handler g = Script<Gameplay_Script_Handler> ("Gameplay_Script");
 		foreach (GameObject dialog in new[] { g.objective_dailoug, g.secDialoug })
@@ -60,6 +60,27 @@ static class Scene
 		g.vcs = Script<Vehicle_Controls_Selected> ("Vehicle Controls");
 		g.vcs.mainCamera = g.main_camera;
 		return g;
+	}
+
+	/// <summary>Unity sends a trigger message to both objects, each with the other's collider.</summary>
+	public static void Trigger (string message, GameObject a, GameObject b)
+	{
+		a.SendMessage (message, b.GetComponent<Collider> ());
+		b.SendMessage (message, a.GetComponent<Collider> ());
+	}
+
+	/// <summary>A collider of the given name and tag, under an optional root.</summary>
+	public static GameObject Body (string name, string tag = "Untagged", GameObject parent = null)
+	{
+		GameObject go = Obj (name, parent);
+		go.tag = tag;
+		go.AddComponent<BoxCollider> ();
+		return go;
+	}
+
+	public static bool Playing (string sound)
+	{
+		return GameObject.Find (sound).GetComponent<AudioSource> ().isPlaying;
 	}
 
 	public static string TextOf (GameObject dialog)

@@ -56,6 +56,12 @@ public class DumpingForStation_Mixer : MonoBehaviour
     }
 
 
+    // The dumper button, made interactable at the station, starts the transfer.
+    public void dumper_button_pressed()
+    {
+        pumpAndMixerSlider = true;
+    }
+
     private void OnTriggerEnter(Collider col)
     {
         if (col.transform.root.tag == "Stationed Mixer and Pump" && doneFilling == false)

@@ -59,6 +59,8 @@ public class ExcavatorControls : MonoBehaviour {
                 {
                     float newHandRotationValue = escavatorHand.transform.localEulerAngles.x - ArmMoveSpeed;
                     escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue, 0, 0);
+                    escavatorHandUp = true;
+                    escavatorHandDown = false;
 
                 }
             }
@@ -71,6 +73,8 @@ public class ExcavatorControls : MonoBehaviour {
                 {
                     float newHandRotationValue2 = escavatorHand.transform.localEulerAngles.x + ArmMoveSpeed;
                     escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue2, 0, 0);
+                    escavatorHandDown = true;
+                    escavatorHandUp = false;
                 }
             }
 

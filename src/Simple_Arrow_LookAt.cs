@@ -8,8 +8,6 @@ public class Simple_Arrow_LookAt : MonoBehaviour {
 	public Transform target;
 
 	void Update () {
-		if (target != null) {
-			transform.LookAt (target);
-		}
+		transform.LookAt (target);
 	}
 }

@@ -14,7 +14,7 @@ public class CountStone : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+	    scount = 0;
 	}
 	
 	// Update is called once per frame

@@ -141,6 +141,7 @@ public class Cut_Scene_Handler : MonoBehaviour
 
         if(level9)
         {
+            StopCoroutine("delayedCutScene_CameraHandler");
             // Camera settings run both before and after using_escavatorControls is set, so both
             // states are applied.
             vcs.escavator_camera_settings();
@@ -285,7 +286,7 @@ public class Cut_Scene_Handler : MonoBehaviour
             // Starts the landslide when the object named "1st Camera" enters this trigger.
             if (col.transform.name == "1st Camera")
             {
-                StartCoroutine(delayedCutScene_CameraHandler());
+                StartCoroutine("delayedCutScene_CameraHandler");
             }
         }
         

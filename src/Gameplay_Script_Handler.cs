@@ -250,7 +250,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 					skip_button11.SetActive(false);
 				}
 
-				StartCoroutine(delayed_cutScene_level11());
+				StartCoroutine("delayed_cutScene_level11");
 			}
 
 
@@ -313,6 +313,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// </summary>
 	public void skip_Button_Level11()
 	{
+		StopCoroutine("delayed_cutScene_level11");
 		cutSceneObject.SetActive(false);
 		show_all_game_play_buttons();
 		main_camera.SetActive(true);
@@ -639,7 +640,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 
 
-		if (Application.loadedLevelName == "Level8old")
+		if (Application.loadedLevelName == "Level8")
 		{
 			GameObject.Find ("Road Painter").GetComponent<Rigidbody> ().isKinematic = false;
 			gp_2.GetComponent<Animator> ().enabled = false;

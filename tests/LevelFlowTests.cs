@@ -355,6 +355,12 @@ public class LevelFlowTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("cut_scene9"));
 		PlayerLoop.Run (2.1f);
 		Assert.True (g.directionalLight.GetComponent<Animator> ().GetBool ("lighting_effect"));
+
+		Scene.Trigger ("OnTriggerEnter", c.gameObject, Scene.Body ("1st Camera"));
+		c.skipButton ();
+		g.okSecondaryDialoug ();
+		PlayerLoop.Run (20f);
+		Assert.False (c.camera2.activeSelf || g.secDialoug.activeSelf);
 	}
 
 	[Fact]
@@ -376,6 +382,11 @@ public class LevelFlowTests
 		PlayerPrefs.SetString ("cut_SceneLevel11", "yes");
 		PlayerLoop.Run (1.1f);
 		Assert.True (g.skip_button11.activeSelf);
+		g.skip_Button_Level11 ();
+		g.Ok_dailoug_pressed ();
+		PlayerLoop.Run (10f);
+		Assert.False (g.explosion.activeSelf || g.objective_dailoug.activeSelf);
+		Assert.True (Scene.Playing ("People Screaming"));
 	}
 
 	[Fact]

@@ -425,7 +425,7 @@ public class VehicleTaskTests
 	public void The_road_painter_paints_the_hints_and_parks_to_complete ()
 	{
 		Gameplay_Script_Handler g = Scene.Gameplay ("Level8");
-		GameObject painter = Scene.Body ("Body", "Untagged", Scene.Body ("Painter", "Road Painter"));
+		GameObject painter = Scene.Body ("Body", "Untagged", Scene.Body ("Road Painter", "Road Painter"));
 		painter.transform.root.gameObject.AddComponent<Rigidbody> ();
 		PainterDetectionScript[] hints = new PainterDetectionScript[2];
 		for (int i = 0; i < 2; i++) {
@@ -460,11 +460,12 @@ public class VehicleTaskTests
 		Assert.True (final.levelCompleteCamera.activeSelf && g.level_complete.activeSelf);
 
 		PainterCamera_Effect tutorial = Scene.Script<PainterCamera_Effect> ("Painter Tutorial");
-		Animator button = tutorial.buttonAni.AddComponent<Animator> ();
+		Animator button = (tutorial.buttonAni = g.gp_2).AddComponent<Animator> ();
 		button.enabled = false;
 		Scene.Trigger ("OnTriggerEnter", tutorial.gameObject, painter);
 		Assert.True (button.enabled && painter.transform.root.GetComponent<Rigidbody> ().isKinematic);
-		button.enabled = false;
+		g.change_camera_prespective ();
+		Assert.False (button.enabled || painter.transform.root.GetComponent<Rigidbody> ().isKinematic || g.main_camera.activeSelf);
 		Scene.Trigger ("OnTriggerEnter", tutorial.gameObject, painter);
 		Assert.False (button.enabled);
 	}
@@ -567,12 +568,14 @@ public class VehicleTaskTests
 		Gameplay_Script_Handler g = Scene.Gameplay ("Level15");
 		PlayerLoop.Run (1.1f);
 		g.show_all_game_play_buttons ();
-		CountStone.scount = 0;
+		CountStone.scount = 5;
 		Scene.Script<CountStone> ("Counter").gps = g;
 		StoneExitScript exit = Scene.Script<StoneExitScript> ("Road Exit");
 		Image bar = exit.bar.AddComponent<Image> ();
 		bar.fillAmount = 0;
 		for (int i = 0; i < 13; i++) {
+			PlayerLoop.Frame ();
+			Assert.True (g.gp_1.activeSelf);
 			Scene.Trigger ("OnTriggerExit", exit.gameObject, Scene.Body ("Car", "Buyer"));
 			Scene.Trigger ("OnTriggerExit", exit.gameObject, Scene.Body ("Stone", "cube"));
 		}

@@ -53,9 +53,10 @@ public class ExcavatorControls : MonoBehaviour {
             //* Arm Movements *//
             if (simpleJoystick_Horizontal.VerticalAxis_Value > 0.3f && simpleJoystick_Horizontal.joystickPress_state == true && (simpleJoystick_Horizontal.VerticalAxis.Name.Equals("Vertical")))
             {
-                // Euler x is read back in 0 to 360, so the allowed range wraps: 0 up to 81, or
-                // above 271. Subtracting ArmMoveSpeed from 0 gives a value near 360, still inside.
-                if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 81) || (escavatorHand.transform.localEulerAngles.x > 271 && escavatorHand.transform.localEulerAngles.x < 360))
+                // Euler x is read back in 0 to 360, so the allowed range wraps: 0 up to 80 plus a
+                // step, or above 271. Subtracting ArmMoveSpeed from 0 gives a value near 360, still
+                // inside.
+                if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 80 + ArmMoveSpeed) || (escavatorHand.transform.localEulerAngles.x > 271 && escavatorHand.transform.localEulerAngles.x < 360))
                 {
                     float newHandRotationValue = escavatorHand.transform.localEulerAngles.x - ArmMoveSpeed;
                     escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue, 0, 0);
@@ -67,9 +68,9 @@ public class ExcavatorControls : MonoBehaviour {
 
             else if ((simpleJoystick_Horizontal.VerticalAxis_Value < -0.3f) && simpleJoystick_Horizontal.joystickPress_state == true && (simpleJoystick_Horizontal.VerticalAxis.Name.Equals("Vertical")))
             {
-                // Upper edge is 80 here and 81 for the other direction, so a step that lands
-                // between 80 and 81 can still be undone by the opposite stick.
-                if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 80) || (escavatorHand.transform.localEulerAngles.x >= 270 && escavatorHand.transform.localEulerAngles.x < 360))
+                // Each direction's range reaches one step past the other's edges, so a step that
+                // lands past an edge can still be undone by the opposite stick.
+                if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 80) || (escavatorHand.transform.localEulerAngles.x >= 271 - ArmMoveSpeed && escavatorHand.transform.localEulerAngles.x < 360))
                 {
                     float newHandRotationValue2 = escavatorHand.transform.localEulerAngles.x + ArmMoveSpeed;
                     escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue2, 0, 0);
@@ -83,17 +84,17 @@ public class ExcavatorControls : MonoBehaviour {
 
             if ((simpleJoystick_Vertical.VerticalAxis_Value) > 0.2f && simpleJoystick_Vertical.joystickPress_state == true && (simpleJoystick_Vertical.VerticalAxis.Name.Equals("Vertical")))
             {
-                // Fore arm range wraps around zero: 0 to 16, or above 341. Once a step pushes it
-                // past an edge, that direction stops and only the other direction can bring it
-                // back.
-                if ((escavatorForeArm.transform.localEulerAngles.x >= 0 && escavatorForeArm.transform.localEulerAngles.x < 16) || (escavatorForeArm.transform.localEulerAngles.x > 341 && escavatorForeArm.transform.localEulerAngles.x < 360))
+                // Fore arm range wraps around zero: 0 to 15 plus a step, or above 341. Once a step
+                // pushes it past an edge, that direction stops and only the other direction can
+                // bring it back.
+                if ((escavatorForeArm.transform.localEulerAngles.x >= 0 && escavatorForeArm.transform.localEulerAngles.x < 15 + ForeArmMoveSpeed) || (escavatorForeArm.transform.localEulerAngles.x > 341 && escavatorForeArm.transform.localEulerAngles.x < 360))
                 {
                     escavatorForeArm.transform.localEulerAngles = new Vector3(escavatorForeArm.transform.localEulerAngles.x - ForeArmMoveSpeed, 0, 0);
                 }
             }
             else if ((simpleJoystick_Vertical.VerticalAxis_Value) < -0.2f && simpleJoystick_Vertical.joystickPress_state == true && (simpleJoystick_Vertical.VerticalAxis.Name.Equals("Vertical")))
             {
-                if ((escavatorForeArm.transform.localEulerAngles.x >= 0 && escavatorForeArm.transform.localEulerAngles.x < 15) || (escavatorForeArm.transform.localEulerAngles.x > 340 && escavatorForeArm.transform.localEulerAngles.x < 360))
+                if ((escavatorForeArm.transform.localEulerAngles.x >= 0 && escavatorForeArm.transform.localEulerAngles.x < 15) || (escavatorForeArm.transform.localEulerAngles.x > 341 - ForeArmMoveSpeed && escavatorForeArm.transform.localEulerAngles.x < 360))
                 {
                     escavatorForeArm.transform.localEulerAngles = new Vector3(escavatorForeArm.transform.localEulerAngles.x + ForeArmMoveSpeed, 0, 0);
                 }
@@ -105,9 +106,9 @@ public class ExcavatorControls : MonoBehaviour {
             // against 0.3 on the other stick.
             if ((simpleJoystick_Vertical.HorizintalAxis_Value) > 0.2f && simpleJoystick_Vertical.joystickPress_state == true && (simpleJoystick_Vertical.HorizintalAxis.Name.Equals("Horizontal")))
             {
-                if ((escavatorArm.transform.localEulerAngles.x >= 0 && escavatorArm.transform.localEulerAngles.x < 1) || (escavatorArm.transform.localEulerAngles.x > 271 && escavatorArm.transform.localEulerAngles.x <= 360))
+                if ((escavatorArm.transform.localEulerAngles.x >= 0 && escavatorArm.transform.localEulerAngles.x < handMoveSpeed) || (escavatorArm.transform.localEulerAngles.x > 271 && escavatorArm.transform.localEulerAngles.x <= 360))
                 {
-                    // Allowed range 0 to 1 or above 271: starting at 0 and subtracting
+                    // Allowed range 0 to a step or above 271: starting at 0 and subtracting
                     // handMoveSpeed wraps to near 360, inside the range.
                     escavatorArm.transform.localEulerAngles = new Vector3(escavatorArm.transform.localEulerAngles.x - handMoveSpeed, 0, 0);
 
@@ -116,8 +117,8 @@ public class ExcavatorControls : MonoBehaviour {
             else if ((simpleJoystick_Vertical.HorizintalAxis_Value) < -0.2f && simpleJoystick_Vertical.joystickPress_state == true && (simpleJoystick_Vertical.HorizintalAxis.Name.Equals("Horizontal")))
             {
                 // The first half can never be true, so this direction only moves while x is above
-                // 270 and below 360; at exactly 0 only the other direction applies.
-                if ((escavatorArm.transform.localEulerAngles.x >= 0 && escavatorArm.transform.localEulerAngles.x < 0) || (escavatorArm.transform.localEulerAngles.x > 270 && escavatorArm.transform.localEulerAngles.x < 360))
+                // 271 less a step and below 360; at exactly 0 only the other direction applies.
+                if ((escavatorArm.transform.localEulerAngles.x >= 0 && escavatorArm.transform.localEulerAngles.x < 0) || (escavatorArm.transform.localEulerAngles.x > 271 - handMoveSpeed && escavatorArm.transform.localEulerAngles.x < 360))
                 {
                     escavatorArm.transform.localEulerAngles = new Vector3(escavatorArm.transform.localEulerAngles.x + handMoveSpeed, 0, 0);
                 }

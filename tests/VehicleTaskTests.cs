@@ -51,22 +51,22 @@ public class VehicleTaskTests
 		e.simpleJoystick_Horizontal = Stick (1, 1);
 		e.simpleJoystick_Vertical = Stick (1, 1);
 		e.rotationValue = 2;
-		e.ArmMoveSpeed = e.ForeArmMoveSpeed = e.handMoveSpeed = 1;
+		e.ArmMoveSpeed = e.ForeArmMoveSpeed = e.handMoveSpeed = 2;
 		PlayerLoop.Frame ();
 		Assert.Equal (0f, e.escavatorBody.transform.localEulerAngles.y + e.escavatorHand.transform.localEulerAngles.x + e.escavatorArm.transform.localEulerAngles.x);
 
 		g.vcs.escavator_EscavateControls_Initialize ();
 		PlayerLoop.Frame ();
 		Assert.Equal (2f, e.escavatorBody.transform.localEulerAngles.y);
-		Assert.Equal (359f, e.escavatorHand.transform.localEulerAngles.x);
-		Assert.Equal (359f, e.escavatorForeArm.transform.localEulerAngles.x);
-		Assert.Equal (359f, e.escavatorArm.transform.localEulerAngles.x);
+		Assert.Equal (358f, e.escavatorHand.transform.localEulerAngles.x);
+		Assert.Equal (358f, e.escavatorForeArm.transform.localEulerAngles.x);
+		Assert.Equal (358f, e.escavatorArm.transform.localEulerAngles.x);
 		Assert.True (e.escavatorHandUp);
 		PlayerLoop.Run (2.4f);
 		Assert.True (g.vcs.hand_up);
-		Assert.Equal (new Vector3 (271, 0, 0), e.escavatorHand.transform.localEulerAngles);
-		Assert.Equal (341f, e.escavatorForeArm.transform.localEulerAngles.x);
-		Assert.Equal (271f, e.escavatorArm.transform.localEulerAngles.x);
+		Assert.Equal (new Vector3 (270, 0, 0), e.escavatorHand.transform.localEulerAngles);
+		Assert.Equal (340f, e.escavatorForeArm.transform.localEulerAngles.x);
+		Assert.Equal (270f, e.escavatorArm.transform.localEulerAngles.x);
 
 		e.simpleJoystick_Horizontal = Stick (-1, -1);
 		e.simpleJoystick_Vertical = Stick (-1, -1);
@@ -74,7 +74,7 @@ public class VehicleTaskTests
 		PlayerLoop.Run (4f);
 		Assert.Equal ((body - 400 + 720) % 360, e.escavatorBody.transform.localEulerAngles.y);
 		Assert.Equal (80f, e.escavatorHand.transform.localEulerAngles.x);
-		Assert.Equal (15f, e.escavatorForeArm.transform.localEulerAngles.x);
+		Assert.Equal (16f, e.escavatorForeArm.transform.localEulerAngles.x);
 		Assert.Equal (0f, e.escavatorArm.transform.localEulerAngles.x);
 		Assert.True (e.escavatorHandDown && !e.escavatorHandUp && !g.vcs.hand_up);
 

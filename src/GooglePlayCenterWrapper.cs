@@ -16,10 +16,10 @@ public class GooglePlayCenterWrapper : MonoBehaviour
 
 	void Start ()
 	{
-		Instance ();
-		 // Instance runs before callbackName is taken from this object's name, so the handler is
-		 // registered with the static default name.
+		 // callbackName is taken from this object's name before Instance registers it as the
+		 // handler.
 		 callbackName = this.transform.name;
+		Instance ();
 		Debug.Log ("HandlerName init with value " + callbackName);
 		topScoreInfo = new GooglePlayCenterWrapper.TopScore ();
 
@@ -117,7 +117,7 @@ public class GooglePlayCenterWrapper : MonoBehaviour
 	{
 		// Sign-in starts only on a local-area network connection, only on Android, and only when
 		// not already signed in.
-		if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork && !isSignedIn () && Application.platform == RuntimePlatform.Android) {
+		if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork && Application.platform == RuntimePlatform.Android && !isSignedIn ()) {
 			googlePlayObject.Call ("beginSignIn");
 			Debug.Log ("####### Begin Sign-In");
 		}

@@ -78,7 +78,10 @@ public class ServiceTests
 	public void Google_Play_games_signs_in_on_the_local_network_and_reads_back_the_high_score ()
 	{
 		Scene.Load ("Main_Menu");
-		GooglePlayCenterWrapper wrapper = Scene.Obj ("GooglePlayCenterWrapper").AddComponent<GooglePlayCenterWrapper> ();
+		Application.platform = (RuntimePlatform)1;
+		GooglePlayCenterWrapper.beginSignIn ();
+		Application.platform = RuntimePlatform.Android;
+		Scene.Obj ("Google Play").AddComponent<GooglePlayCenterWrapper> ();
 		int signIns = 0, scores = 0;
 		Action signedIn = () => signIns++, scored = () => scores++;
 		GooglePlayCenterWrapper.onSignInSucceededEvent += signedIn;

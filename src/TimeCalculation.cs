@@ -5,6 +5,7 @@ using UnityEngine.UI;
 public class TimeCalculation : MonoBehaviour {
 	public Text time;
 	float tm;
+	bool timeUp;
 	public Gameplay_Script_Handler gps;
 	// Use this for initialization
 	void Start () {
@@ -68,8 +69,9 @@ public class TimeCalculation : MonoBehaviour {
 		time.text = string.Empty + Mathf.Round(tm);
 
 		// Under one second left, the fail dialog opens one second later.
-		if(tm <= 1)
+		if(tm <= 1 && !timeUp)
 		{
+			timeUp = true;
 			StartCoroutine("delay");
 		}
 	}

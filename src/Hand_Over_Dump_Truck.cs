@@ -89,6 +89,7 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (1.0f);
 		sand_InHand.SetActive (false);
+		sandParticles.SetActive (false);
 		// The bucket collider stops being a trigger after emptying, so it cannot fire again until
 		// something sets it back.
 		sand_InHand.transform.parent.GetComponent<MeshCollider> ().isTrigger = false;
@@ -97,7 +98,6 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
 				sands_InDumpTruck [sands_InDumpTruckLength].SetActive (true);
 				sands_InDumpTruckLength++;
 				sand_InHand.SetActive (false);
-				sandParticles.SetActive (false);
 			}
 		once_inStay = false;
 	}

@@ -68,6 +68,7 @@ public class ParkingTruck_Mixer : MonoBehaviour
 			// Set first so that this block, and the parking-spot trigger handlers, run only once
 			// per fill.
 			donewithFilling = true;
+			fillingState = false;
 			concreteMixture.SetActive (false);
 			Truck_Cement.GetComponent<Rigidbody>().isKinematic = true;
 			// Marks part one done. Part two (level2_Part2) is started separately, not from this

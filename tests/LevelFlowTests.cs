@@ -75,6 +75,8 @@ public class LevelFlowTests
 			Assert.Equal (!resumed, g.objective_dailoug.activeSelf);
 		}
 		Assert.Equal ("Dump the concrete mixture on the construction site", Scene.TextOf (g.secDialoug));
+		g.okSecondaryDialoug ();
+		Assert.True (Scene.Shown (g.gp_1, g.gp_2, g.gp_3));
 	}
 
 	[Fact]
@@ -127,7 +129,6 @@ public class LevelFlowTests
 		g.level_fail_dailoug ();
 		Assert.False (g.level_complete.activeSelf || g.level_fail.activeSelf);
 
-		PlayerPrefs.SetInt ("already_level_unlocked", 3);
 		g = Scene.Gameplay ("Level3");
 		PlayerPrefs.SetInt ("already_level_unlocked", 3);
 		PlayerPrefs.SetInt ("rate_dialoug", 1);

@@ -48,21 +48,21 @@ public class GooglePlayCenterWrapper : MonoBehaviour
 	{
 		Debug.Log (" *** Unity :  getHighScorewithPlayerNameSuccess Called");
 
-		string score = googlePlayObject.Call<string> ("getScores");
-		Debug.Log (" *** Unity : ScoreString  " + score);
+		string scores = googlePlayObject.Call<string> ("getScores");
+		Debug.Log (" *** Unity : ScoreString  " + scores);
 		// Scores arrive as entries split by '|', each "name*score". Every entry overwrites
 		// topScoreInfo, so only the last one remains.
-		string[] scorelist = score.Split ('|');
-		foreach (string temp in scorelist) {
-			Debug.Log (temp);
-			string[] prePlayerInfo = temp.Split ('*');
-			for (int i = 0; i < prePlayerInfo.Length; i++) {
+		string[] scorelist = scores.Split ('|');
+		foreach (string entry in scorelist) {
+			Debug.Log (entry);
+			string[] playerInfo = entry.Split ('*');
+			for (int i = 0; i < playerInfo.Length; i++) {
 				if (i == 0) {
-					topScoreInfo.name = prePlayerInfo [i];
+					topScoreInfo.name = playerInfo [i];
 				} else {
 					// Every field after the first is parsed as the score; a non-numeric field
 					// throws.
-					topScoreInfo.score = Convert.ToInt32 (prePlayerInfo [i]);
+					topScoreInfo.score = Convert.ToInt32 (playerInfo [i]);
 				}
 			}
 		}	
@@ -103,11 +103,9 @@ public class GooglePlayCenterWrapper : MonoBehaviour
 
 	public static bool isSignedIn ()
 	{
-		bool isSigned = false;
 		// googlePlayObject is set only on Android, so calling this elsewhere has no object to
 		// call.
-		isSigned = googlePlayObject.Call<bool> ("isSignedIn");
-		return isSigned;
+		return googlePlayObject.Call<bool> ("isSignedIn");
 	}
 
 	/// <summary>

@@ -58,8 +58,7 @@ public class ExcavatorControls : MonoBehaviour {
                 // inside.
                 if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 80 + ArmMoveSpeed) || (escavatorHand.transform.localEulerAngles.x > 271 && escavatorHand.transform.localEulerAngles.x < 360))
                 {
-                    float newHandRotationValue = escavatorHand.transform.localEulerAngles.x - ArmMoveSpeed;
-                    escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue, 0, 0);
+                    escavatorHand.transform.localEulerAngles = new Vector3(escavatorHand.transform.localEulerAngles.x - ArmMoveSpeed, 0, 0);
                     escavatorHandUp = true;
                     escavatorHandDown = false;
 
@@ -72,8 +71,7 @@ public class ExcavatorControls : MonoBehaviour {
                 // lands past an edge can still be undone by the opposite stick.
                 if ((escavatorHand.transform.localEulerAngles.x >= 0 && escavatorHand.transform.localEulerAngles.x < 80) || (escavatorHand.transform.localEulerAngles.x >= 271 - ArmMoveSpeed && escavatorHand.transform.localEulerAngles.x < 360))
                 {
-                    float newHandRotationValue2 = escavatorHand.transform.localEulerAngles.x + ArmMoveSpeed;
-                    escavatorHand.transform.localEulerAngles = new Vector3(newHandRotationValue2, 0, 0);
+                    escavatorHand.transform.localEulerAngles = new Vector3(escavatorHand.transform.localEulerAngles.x + ArmMoveSpeed, 0, 0);
                     escavatorHandDown = true;
                     escavatorHandUp = false;
                 }

@@ -42,14 +42,14 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 			original_concretePanel.SetActive (true);
 			onHand_Concrete.SetActive (false);
 
-			if(transform.gameObject.transform.name != "Upper Board Part Hint 1 (3)" && otherHint!= null )
+			if(transform.name != "Upper Board Part Hint 1 (3)" && otherHint!= null )
 			{
 				onGround_Concrete.SetActive(true);
 				otherHint.SetActive (true);
 			}
 			// The last board hint starts the roof stage instead of chaining, and resets once so
 			// tiles can follow.
-			if(transform.gameObject.transform.name == "Upper Board Part Hint 1 (3)")
+			if(transform.name == "Upper Board Part Hint 1 (3)")
 			{
 				Upper_Board.SetActive(true);
 				hintedRoof.SetActive(false);
@@ -68,14 +68,14 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 			original_bricks.SetActive(true);
 			onHand_bricks.SetActive(false);
 
-			if(transform.gameObject.transform.name != "All Bricks Panel Hint (3)" && otherHint_bricks!= null )
+			if(transform.name != "All Bricks Panel Hint (3)" && otherHint_bricks!= null )
 			{
 				onGround_bricks.SetActive(true);
 				otherHint_bricks.SetActive(true);
 			}
 			// The last brick and bin hints stay active while the completion coroutine runs, since
 			// a disabled object stops its coroutines.
-			if(transform.gameObject.transform.name == "All Bricks Panel Hint (3)")
+			if(transform.name == "All Bricks Panel Hint (3)")
 			{
 				StartCoroutine(delayed_levelComplete(gameObject));
 			}else
@@ -91,12 +91,12 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 			originalRubbish.SetActive(true);
 			otherHint_rubbishShower.SetActive(false);
 
-			if(transform.gameObject.transform.name != "Rubbish_Bin_01 (5)" && otherHint_rubbish!= null )
+			if(transform.name != "Rubbish_Bin_01 (5)" && otherHint_rubbish!= null )
 			{
 				onGroundRubbish.SetActive(true);
 				otherHint_rubbish.SetActive(true);
 			}
-			if(transform.gameObject.transform.name == "Rubbish_Bin_01 (5)")
+			if(transform.name == "Rubbish_Bin_01 (5)")
 			{
 				StartCoroutine(delayed_levelComplete(gameObject));
 			}else

@@ -12,7 +12,7 @@ public class LevelFail_FellDown : MonoBehaviour
 	{
 		if(mainCamera == null)
 		{
-			mainCamera = GameObject.Find("Main Camera").gameObject;
+			mainCamera = GameObject.Find("Main Camera");
 		}
 	}
 	

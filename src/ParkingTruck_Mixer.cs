@@ -146,8 +146,8 @@ public class ParkingTruck_Mixer : MonoBehaviour
 			mixerBelt.GetComponent<Animator> ().enabled = true;
 			// Snaps the truck's root to the "Spawn Here" object's pose so that the pump animation
 			// lines up. A missing object throws here.
-			MixerTruck.transform.root.transform.position = new Vector3 (GameObject.Find ("Spawn Here").transform.position.x, GameObject.Find ("Spawn Here").transform.position.y, GameObject.Find ("Spawn Here").transform.position.z);
-			MixerTruck.transform.root.transform.eulerAngles = new Vector3 (GameObject.Find ("Spawn Here").transform.eulerAngles.x, GameObject.Find ("Spawn Here").transform.eulerAngles.y , GameObject.Find ("Spawn Here").transform.eulerAngles.z);
+			MixerTruck.transform.root.position = new Vector3 (GameObject.Find ("Spawn Here").transform.position.x, GameObject.Find ("Spawn Here").transform.position.y, GameObject.Find ("Spawn Here").transform.position.z);
+			MixerTruck.transform.root.eulerAngles = new Vector3 (GameObject.Find ("Spawn Here").transform.eulerAngles.x, GameObject.Find ("Spawn Here").transform.eulerAngles.y , GameObject.Find ("Spawn Here").transform.eulerAngles.z);
 			PlayerPrefs.SetString ("Level2Tasks", "done");
 
 

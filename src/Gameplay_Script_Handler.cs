@@ -583,34 +583,34 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		if (Application.loadedLevelName == "Level1")
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 		if (Application.loadedLevelName == "Level2")
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 		if (Application.loadedLevelName == "Level3")
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 		if (Application.loadedLevelName == "Level4")
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 		if (Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level6"||Application.loadedLevelName == "Level7" )
 		{
 			if(Application.loadedLevelName != "Level4")
 			{
-				StartCoroutine(disable_game_play_buttons_on_start(2f));
+				StartCoroutine(delayed_show_game_play_buttons(2f));
 			}
 		}
 		if (Application.loadedLevelName == "Level8")
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 		else
 		{
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(delayed_show_game_play_buttons(2f));
 		}
 	}
 
@@ -618,9 +618,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// Level5 and Level6 turn the main camera on here, after the delay, rather than when the dialog
 	/// closes.
 	/// </summary>
-	IEnumerator disable_game_play_buttons_on_start(float disable_time)
+	IEnumerator delayed_show_game_play_buttons(float delay)
 	{
-		yield return new WaitForSeconds (disable_time);
+		yield return new WaitForSeconds (delay);
 
 		if (Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level6" )
 		{

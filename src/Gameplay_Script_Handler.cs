@@ -240,7 +240,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			{
 				hide_all_game_play_buttons();
 				// The skip button appears only after the Level11 cutscene has played to the end
-				// once, because the key is saved only at line 273.
+				// once, because delayed_cutScene_level11 saves the key only at its end.
 				if(PlayerPrefs.GetString("cut_SceneLevel11") =="yes")
 				{
 					skip_button11.SetActive(true);
@@ -814,9 +814,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             // value.
             if (Application.loadedLevelName == "Level1" && PlayerPrefs.GetInt("already_level_unlocked",1) == 1  && PlayerPrefs.GetInt("unlockLevel") < 15 )
 			{
-				// Level1 unlocks level 2 only once Level1Tasks is "done". Lines 825-829 set that
-				// key when playLevel1 is "yes", and they run after this check, so that completion
-				// unlocks on a later one.
+				// Level1 unlocks level 2 only once Level1Tasks is "done". The playLevel1 check below
+				// sets that key when playLevel1 is "yes", and it runs after this check, so that
+				// completion unlocks on a later one.
 				if(PlayerPrefs.GetString("Level1Tasks") == "done")
 				{
 					PlayerPrefs.SetInt ("unlockLevel", 2);

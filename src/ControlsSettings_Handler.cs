@@ -33,53 +33,53 @@ public class ControlsSettings_Handler : MonoBehaviour
     }
 
 
-    public void escavatorParentControls_Status(bool a)
+    public void escavatorParentControls_Status(bool active)
     {
         // Toggles the shared parent, so this shows or hides both excavator panels at once,
         // assuming the escavating panel sits under the same parent.
-        escavatorMovementControls.transform.parent.gameObject.SetActive(a);
+        escavatorMovementControls.transform.parent.gameObject.SetActive(active);
     }
 
 
-    public void escavatorMovementControls_Status(bool a)
+    public void escavatorMovementControls_Status(bool active)
     {
-        escavatorMovementControls.SetActive(a);
+        escavatorMovementControls.SetActive(active);
     }
 
-    public void escavatorEscavatingControls_Status(bool a)
+    public void escavatorEscavatingControls_Status(bool active)
     {
-        escavatorEscavatingControls.SetActive(a);
+        escavatorEscavatingControls.SetActive(active);
     }
 
 
-    public void dumperMovementControls_Status(bool a)
+    public void dumperMovementControls_Status(bool active)
     {
-        dumperMovementControls.SetActive(a);
+        dumperMovementControls.SetActive(active);
     }
 
-    public void craneMovementControls_Status(bool a)
+    public void craneMovementControls_Status(bool active)
     {
-        craneMovementControls.SetActive(a);
+        craneMovementControls.SetActive(active);
     }
 
-    public void roadRollerMovementControls_Status(bool a)
+    public void roadRollerMovementControls_Status(bool active)
     {
-        roadRollerMovementControls.SetActive(a);
+        roadRollerMovementControls.SetActive(active);
     }
 
-    public void mixerTruckMovement_Status(bool a)
+    public void mixerTruckMovement_Status(bool active)
     {
-        mixerTruckMovement.SetActive(a);
+        mixerTruckMovement.SetActive(active);
     }
 
-    public void busMovementControls_Status(bool a)
+    public void busMovementControls_Status(bool active)
     {
-        busMovementControls.SetActive(a);
+        busMovementControls.SetActive(active);
     }
 
-    public void roadPainterMovementControls_Status(bool a)
+    public void roadPainterMovementControls_Status(bool active)
     {
-        roadPainterMovementControls.SetActive(a);
+        roadPainterMovementControls.SetActive(active);
     }
 
 

@@ -227,16 +227,16 @@ public class Cut_Scene_Handler : MonoBehaviour
 
     }
 
-    public void buyer_PersonAnim_Change(int a)
+    public void buyer_PersonAnim_Change(int state)
     {
         if(level1)
         {
             // 1 means the buyer reached the destination, 2 means start talking; other values do
             // nothing.
-            if (a == 1)
+            if (state == 1)
                 buyer_Person.GetComponent<Animator>().SetBool("reached_destination", true);
 
-            if (a == 2)
+            if (state == 2)
                 buyer_Person.GetComponent<Animator>().SetBool("Talk", true);
         }
         

@@ -679,10 +679,10 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 
 
-	public void secondaryDailoug(string temp)
+	public void secondaryDailoug(string objective)
 	{
 		secDialoug.SetActive(true);
-		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = temp;
+		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = objective;
 	}
 
 

@@ -105,7 +105,7 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator delayed_levelComplete(GameObject temp)
+	IEnumerator delayed_levelComplete(GameObject hint)
 	{
 		levelCompleteCamera.SetActive(true);
 		if(Application.loadedLevelName == "Level3")

@@ -30,13 +30,13 @@ public class Hint_Displayer_HelpUser : MonoBehaviour
 	/// 1 opens the hint and freezes the truck by making it kinematic; 2 closes it and releases the
 	/// truck. Other values do nothing.
 	/// </summary>
-	public void hintDisplay ( int temp)
+	public void hintDisplay ( int action)
 	{
-		if (temp == 1) {
+		if (action == 1) {
 			Hint_dialoug.SetActive (true);
 			truck.GetComponent<Rigidbody>().isKinematic = true;
 		}
-		if (temp == 2) {
+		if (action == 2) {
 			Hint_dialoug.SetActive (false);
 			truck.GetComponent<Rigidbody>().isKinematic = false;
 		}

@@ -157,12 +157,12 @@ public class ParkingTruck_Mixer : MonoBehaviour
 
 	}
 
-	IEnumerator delayed_TurnOff (GameObject temp)
+	IEnumerator delayed_TurnOff (GameObject helper)
 	{
 
 
 		yield return new WaitForSeconds (1.5f);
-		temp.SetActive (false);
+		helper.SetActive (false);
 
 
 	}
@@ -213,10 +213,10 @@ public class ParkingTruck_Mixer : MonoBehaviour
 
 
 
-	public void displaySecondary_Objective (string st)
+	public void displaySecondary_Objective (string objective)
 	{
 
-		gsh.secondaryDailoug (st);
+		gsh.secondaryDailoug (objective);
 
 	}
 

@@ -114,13 +114,13 @@ public class Parking_BusDetector : MonoBehaviour
 
 	}
 
-	IEnumerator delayed_TurnOff (GameObject temp)
+	IEnumerator delayed_TurnOff (GameObject helper)
 	{
 
 
 		yield return new WaitForSeconds (1);
 
-		temp.SetActive (false);
+		helper.SetActive (false);
 
 
 

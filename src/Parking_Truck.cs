@@ -243,14 +243,14 @@ public class Parking_Truck : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// tmp true hands control to the dumper truck, and false opens the excavator digging view.
-	/// Either way it runs 1 s after parking, once the parking response has frozen the vehicle.
+	/// handToDumper true hands control to the dumper truck, and false opens the excavator digging
+	/// view. Either way it runs 1 s after parking, once the parking response has frozen the vehicle.
 	/// </summary>
-	IEnumerator delayed_dumpTruckSpawn (bool tmp ) {
+	IEnumerator delayed_dumpTruckSpawn (bool handToDumper) {
 
 		yield return new WaitForSeconds (1f);
 
-		if (tmp == true) {
+		if (handToDumper == true) {
 			vcs.using_escavatorControls = false;
 			vcs.using_dumper_truck = true;
 			vcs.dumper_truk_camera_settings ();
@@ -286,24 +286,24 @@ public class Parking_Truck : MonoBehaviour {
 
 	}
 
-	IEnumerator delayed_TurnOff (GameObject temp)
+	IEnumerator delayed_TurnOff (GameObject helper)
 	{
 		
 		yield return new WaitForSeconds (1f);
 
-		temp.SetActive (false);
+		helper.SetActive (false);
 
 	}
 	/// <summary>
 	/// The 0.5 s delay lets the truck settle on the spot before it is made kinematic and the spot's
 	/// marker child is hidden.
 	/// </summary>
-	IEnumerator delayed_TruckResponse (GameObject temp) {
+	IEnumerator delayed_TruckResponse (GameObject marker) {
 
 		yield return new WaitForSeconds (0.5f);
 
 		gameObject.GetComponent<Rigidbody>().isKinematic = true;
-		temp.SetActive (false);
+		marker.SetActive (false);
 
 		if (levelNumber_1) {
 			displaySecondary_Objective ("Now use escavator and dump sand in the dumper truck");
@@ -312,8 +312,8 @@ public class Parking_Truck : MonoBehaviour {
 		}
 	}
 
-	public void displaySecondary_Objective (string st) {
-		gsh.secondaryDailoug (st);
+	public void displaySecondary_Objective (string objective) {
+		gsh.secondaryDailoug (objective);
 	}
 	 
 	public void escavator_Initalizing () {
